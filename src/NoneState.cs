@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Idle state, which resets the rotation so that a pooled actor starts facing the world forward.
+/// </summary>
+public class NoneState : StateMachine.EntityState
+{
+    private SheepActorEntity _sheepActorEntity;
+
+    public override void Initialize(IEntity entity)
+    {
+        base.Initialize(entity);
+        _sheepActorEntity = (SheepActorEntity)entity;
+    }
+
+    public override void Enter()
+    {
+        base.Enter();
+        _sheepActorEntity.transform.rotation = Quaternion.identity;
+    }
+}

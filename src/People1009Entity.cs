@@ -1,0 +1,15 @@
+/// <summary>
+/// 可操作羊控制实体
+/// </summary>
+public class People1009Entity : FlockSheepActorEntity
+{
+    /// <inheritdoc />
+    public override void OnCreateDataInitialize()
+    {
+        // Follower kind 1009; no lead shown here spawns it.
+        SheepType = SheepType.FlockSheep;
+        tag = "FlockSheep";
+        FlockResId =1009;
+        
+    }
+}

@@ -1,0 +1,148 @@
+using UnityEngine;
+using UnityEngine.UI;
+using welvabex;
+using pb;
+
+public class SkinPanel : BaseUIForm {
+    public int currentPanelSkinID;
+
+    public SkinItemCol skinItemCol;
+
+    public Text txtCount;
+    public Text txtScore;
+    public Image imgSld;
+
+    GameObject btnFree;
+    GameObject btnNow;
+    int maxScore;
+    static OpenAdResultCallback gp;
+    void Awake()
+    {
+        btnFree = GetUIObj("imgBg/btnGrids/btnFree");
+        btnNow = GetUIObj("imgBg/btnGrids/btnNow");
+        RegisterBtnEvent("btnClose",delegate(GameObject go) {
+            CloseUIForm();
+        });
+
+        RegisterBtnEvent("imgBg/btnGrids/btnFree",delegate(GameObject go) {
+            BtnFreeClick();
+        });
+
+        RegisterBtnEvent("imgBg/btnGrids/btnNow", delegate (GameObject go) {
+            BtnNowVideoClick();
+        });
+    }
+
+    /// <summary>
+    /// This spends one token only when the skin is not owned and at least one token is held;
+    /// useSelfGoods must succeed before the skin is granted.
+    /// </summary>
+    private void BtnFreeClick()
+    {
+        if (WelvaBexRank.getSelfGoods(NetworkConfig.GAMEID,currentPanelSkinID,0) == 0 &&
+            WelvaBexRank.getSelfGoods(NetworkConfig.GAMEID, 3000, 0) > 0)
+        {
+            if (WelvaBexRank.useSelfGoods(NetworkConfig.GAMEID, 3000, 1, 0))
+            {
+                print("解锁成功,购买次数减一");
+                WelvaBexRank.setSelfGoods(NetworkConfig.GAMEID, currentPanelSkinID, 1);
+                GameKernel.GetDataCenter().SkinData.CurSkinId = currentPanelSkinID;
+                btnFree.SetActive(false);
+                btnNow.SetActive(false);
+                skinItemCol.UpdateSlefInfo();
+                txtCount.text = WelvaBexRank.getSelfGoods(NetworkConfig.GAMEID, 3000, 0) + "次";
+                GameKernel.GetDataCenter().SaveCurSelectSkin(currentPanelSkinID);
+                MessageDispatcher.SendMessage(this, "SkinPeopleCrateSystem_SelectPlayerRole", GameKernel.GetDataCenter().SkinData.CurSkinId, 0.0f);
+            }
+            else
+            {
+                print("解锁失败");
+            }
+        }
+        else
+        {
+
+        }
+    }
+
+    private void BtnNowVideoClick()
+    {
+        // isSucces only tells whether the ad opened; the reward arrives later in closeBlock.
+        OpenAdResultCallback callback = delegate (bool isSucces) 
+        {
+            if (isSucces)
+            {
+            }
+            else
+            {
+                LyGames.showToast("暂无视频广告，请稍后再试");
+            }
+        };
+        OnAdCloseCallback closeBlock = delegate (bool isReward) 
+        {
+            // The skin is granted only when the ad reports a reward, so closing it early gives
+            // nothing.
+            if (isReward)
+            {
+                WelvaBexRank.setSelfGoods(NetworkConfig.GAMEID, currentPanelSkinID, 1);
+                GameKernel.GetDataCenter().SkinData.CurSkinId = currentPanelSkinID;
+                btnFree.SetActive(false);
+                btnNow.SetActive(false);
+                skinItemCol.UpdateSlefInfo();
+
+                GameKernel.GetDataCenter().SaveCurSelectSkin(currentPanelSkinID);
+                MessageDispatcher.SendMessage(this, "SkinPeopleCrateSystem_SelectPlayerRole", GameKernel.GetDataCenter().SkinData.CurSkinId, 0.0f);
+            }
+        };
+
+        LyAds.openAd("skin_unlock",callback,closeBlock);
+
+    }
+
+    /// <summary>
+    /// One token is earned per 50 points of best score. Good 5000 records the score already
+    /// converted, in steps of 50.
+    /// </summary>
+    void Init()
+    {
+        if (WelvaBexRank.getSelfRankScore(NetworkConfig.GAMEID, "all") == null)
+        {
+            maxScore = 0;
+        }
+        else
+        {
+            int.TryParse(WelvaBexRank.getSelfRankScore(NetworkConfig.GAMEID, "all"),out maxScore);
+        }
+        if (maxScore > 50)
+        {
+            // Example: best 260 with 100 already converted gives (260-100)/50 = 3 tokens, and the
+            // mark becomes 250.
+            int unlockCount = (maxScore - WelvaBexRank.getSelfGoods(NetworkConfig.GAMEID, 5000, 0))/50;
+            if (unlockCount > 0 && maxScore > WelvaBexRank.getSelfGoods(NetworkConfig.GAMEID,5000,0))
+            {
+                WelvaBexRank.setSelfGoods(NetworkConfig.GAMEID, 5000, maxScore / 50 * 50);
+            }
+            // unlockCount is added even when it is zero or negative; only the mark update is
+            // guarded.
+            WelvaBexRank.addSelfGoods(NetworkConfig.GAMEID, 3000, unlockCount, 0);
+        }
+        else
+        {
+            // At 50 or below, the token count is reset to zero.
+            WelvaBexRank.setSelfGoods(NetworkConfig.GAMEID, 3000, 0);
+        }
+        // The bar target is the next multiple of 50 above the score: 260 shows "260/300" and fills
+        // 0.867.
+        txtScore.text = maxScore + "/" + ((maxScore/50 + 1)*50);
+        imgSld.fillAmount = (float)maxScore / (float)((maxScore/50 + 1) * 50);
+        txtCount.text = WelvaBexRank.getSelfGoods(NetworkConfig.GAMEID, 3000, 0) + "次";
+        btnFree.SetActive(false);
+        btnNow.SetActive(false);
+    }
+
+    public override void Display()
+    {
+        Init();
+        base.Display();
+    }
+}
