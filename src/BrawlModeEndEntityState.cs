@@ -1,7 +1,5 @@
-using Common;
 using DataBase;
 using StateMachine;
-using Systems;
 using UnityEngine;
 
 /// <summary>

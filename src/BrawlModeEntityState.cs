@@ -1,8 +1,5 @@
-using Common;
 using DataBase;
-using NamspaceCore;
 using StateMachine;
-using Systems;
 using Timers;
 using UnityEngine;
 

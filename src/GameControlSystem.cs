@@ -1,12 +1,6 @@
-using Common;
 using DataBase;
-using Input;
-using Systems;
-using NamspaceCore;
 using StateMachine;
 using UnityEngine;
-using Util.Notification;
-using Util.UObject;
 
 public class GameControlSystem: LogicSystemEntity
 {    

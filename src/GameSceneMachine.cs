@@ -1,11 +1,8 @@
 using System;
 using System.Collections;
-using Action;
-using Common;
 using DataBase;
 using lygame;
 using StateMachine;
-using Systems;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Random = UnityEngine.Random;

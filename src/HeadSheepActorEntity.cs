@@ -1,4 +1,3 @@
-using AlroZa;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Umbrella.Utility.Events;
 using UnityEngine;
 
 public class MainMenuEntityState : StateMachine.EntityState

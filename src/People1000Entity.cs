@@ -1,4 +1,3 @@
-using AlroZa;
 
 /// <summary>
 /// 可操作羊控制实体

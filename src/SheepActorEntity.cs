@@ -1,5 +1,4 @@
 using DataBase;
-using AlroZa;
 using UnityEngine;
 
 /// <summary>

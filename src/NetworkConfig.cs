@@ -1,0 +1,10 @@
+/// <summary>
+/// Online service settings.
+/// </summary>
+public static class NetworkConfig
+{
+    /// <summary>
+    /// The game's id at the leaderboard service.
+    /// </summary>
+    public const string GAMEID = "yjcc";
+}

@@ -1,0 +1,29 @@
+// Stand-in for DOTween's ShortcutExtensions (not the real library).
+using UnityEngine;
+
+namespace DG.Tweening
+{
+    /// <summary>
+    /// Tweens made straight from engine objects.
+    /// </summary>
+    public static class ShortcutExtensions
+    {
+        /// <summary>
+        /// Tweens the transform's localScale from its current value (read now) to endValue over
+        /// duration seconds; the tween starts playing at once.
+        /// </summary>
+        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
+        {
+            Vector3 startValue = target.localScale;
+            Tweener tweener = new Tweener(duration, target, progress =>
+            {
+                target.localScale = new Vector3(
+                    Mathf.Lerp(startValue.x, endValue.x, progress),
+                    Mathf.Lerp(startValue.y, endValue.y, progress),
+                    Mathf.Lerp(startValue.z, endValue.z, progress));
+            });
+            TweenRunner.Add(tweener);
+            return tweener;
+        }
+    }
+}
