@@ -208,9 +208,14 @@ public static class Program
             Text text = child.GetComponent<Text>();
             Image image = child.GetComponent<Image>();
             Button button = child.GetComponent<Button>();
+            InputField input = child.GetComponent<InputField>();
             if (text != null && !string.IsNullOrEmpty(text.text))
             {
                 screen.AppendLine("  " + childPath + ": " + text.text);
+            }
+            if (input != null)
+            {
+                screen.AppendLine("  " + childPath + ": [" + input.text + "]");
             }
             if (image != null && image.fillAmount < 1)
             {

@@ -100,6 +100,7 @@ public class PlayingPanel : BaseUIForm
         if(timer != null)
         {
             killInfo.SetActive(false);
+            MonoSingleton<Timers.TimersManager>.Instance.ClearTimer(HideKillRobotInfo);
             MonoSingleton<Timers.TimersManager>.Instance.SetTimer(this, 3f, HideKillRobotInfo);
         }
         else

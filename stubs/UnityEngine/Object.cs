@@ -56,7 +56,7 @@ namespace UnityEngine
             {
                 throw new ArgumentException("Instantiate needs a prefab or an object made from one: " + original);
             }
-            GameObject copy = Prefab.Build(source.Source, false);
+            GameObject copy = Prefab.Build(source.Source);
             if (!(parent is null))
             {
                 copy.transform.SetParent(parent, false);

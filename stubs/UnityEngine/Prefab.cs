@@ -95,7 +95,7 @@ namespace UnityEngine
         }
 
         /// <summary>Builds the object tree with its components and fields; it is not live yet.</summary>
-        public static GameObject Build(PrefabNode node, bool template)
+        public static GameObject Build(PrefabNode node)
         {
             List<(Component, List<string>)> made = new List<(Component, List<string>)>();
             GameObject root = Make(node, made);

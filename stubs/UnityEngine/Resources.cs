@@ -28,7 +28,7 @@ namespace UnityEngine
             Object asset = null;
             if (type == typeof(GameObject) && File.Exists(file + ".prefab"))
             {
-                asset = Prefab.Build(Prefab.Parse(File.ReadAllText(file + ".prefab")), true);
+                asset = Prefab.Build(Prefab.Parse(File.ReadAllText(file + ".prefab")));
             }
             else if (type == typeof(TextAsset) && File.Exists(file + ".txt"))
             {
