@@ -5,7 +5,8 @@ using Xunit;
 
 /// <summary>
 /// Jobs 6 (the round), 7 (flocks), 8 (pause) and 9 (round ends by time), and the countdown rule:
-/// mm:ss text, the pulse from 10 s and what the end of a round stops.
+/// mm:ss text, the pulse from 10 s and what the end of a round stops; the kill notice stays up 3 s
+/// after the latest kill.
 /// </summary>
 public class RoundTests
 {
@@ -234,5 +235,26 @@ public class RoundTests
         Assert.All(Play.Runtime.OtherHeadSheepActorEntities, r => Assert.True(r.InternalEntityMachine.IsCurrentState<NoneState>()));
         Assert.DoesNotContain(Object.FindObjectsOfType<GeneratorFreeSheep>(), g => g.IsEnable);
         Assert.False(GameObject.FindGameObjectWithTag("MainCamera").GetComponent<AudioSource>().isPlaying);
+    }
+
+    [Fact]
+    public void Kill_notice_stays_three_seconds_after_the_latest_kill()
+    {
+        if (Isolated.Rerun(this))
+        {
+            return;
+        }
+        Play.Start();
+        Play.StartRound();
+        RuntimeData run = Play.Runtime;
+        run.StopAllFlockEntity();
+        string me = run.PlayerHeadSheepActorEntity.SheepName;
+        run.RecordFlockDeath(run.OtherHeadSheepActorEntities[0].SheepName, me);
+        Play.Wait(2f);
+        run.RecordFlockDeath(run.OtherHeadSheepActorEntities[1].SheepName, me);
+        Play.Wait(2.5f);
+        Assert.Contains("killInfo/txtDeadName: " + run.OtherHeadSheepActorEntities[1].SheepName, Play.Screen);
+        Play.Wait(0.6f);
+        Assert.DoesNotContain("killInfo", Play.Screen);
     }
 }
