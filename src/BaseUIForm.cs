@@ -22,11 +22,7 @@ public class BaseUIForm : MonoBehaviour
     /// </summary>
     public virtual void Display()
     {
-        gameObject.SetActive(true);
-        if (CurrentType.UiFormType == UIFormType.PopUP)
-        {
-            UIMaskMgr.GetInstance().SetMaskPanel(gameObject, 0.5f);
-        }
+        Show();
     }
 
     /// <summary>
@@ -42,9 +38,14 @@ public class BaseUIForm : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the form again, like Display.
+    /// Shows the form again, like Display but without a subclass's set-up.
     /// </summary>
     public virtual void ReDisplay()
+    {
+        Show();
+    }
+
+    private void Show()
     {
         gameObject.SetActive(true);
         if (CurrentType.UiFormType == UIFormType.PopUP)
