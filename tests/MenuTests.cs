@@ -42,7 +42,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Ready_start_ad_offers_the_hint_panel_whose_video_gives_ten_sheep()
+    public void Ready_start_ad_offers_the_hint_panel_whose_rewarded_video_gives_ten_sheep()
     {
         if (Isolated.Rerun(this))
         {
@@ -57,6 +57,12 @@ public class MenuTests
         Assert.Equal(new[] { "MainPanel" }, Seen.Forms());
 
         Play.Click("MainPanel/btnPlayGame");
+        LyAds.setAdReady("start_people_size", false);
+        Play.Click("GameStartPanel/btnVideo");
+        Play.Click("GameStartPanel/btnVideo");
+        Assert.Equal(new[] { "MainPanel", "GameStartPanel" }, Seen.Forms());
+        Assert.Equal("暂无视频广告，请稍后再试", LyGames.lastToast);
+        LyAds.setAdReady("start_people_size", true);
         Play.Click("GameStartPanel/btnVideo");
         Play.Wait(0.1f);
         Assert.Equal(new[] { "PlayingPanel" }, Seen.Forms());

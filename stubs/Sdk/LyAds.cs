@@ -35,13 +35,14 @@ public static class LyAds
     }
 
     /// <summary>
-    /// Shows the slot's ad: with one ready, result(true) then close(rewards); else result(false).
+    /// Shows the slot's ad once: with one ready, result(true) then close(rewards); else result(false).
     /// </summary>
     public static void openAd(string slot, OpenAdResultCallback result, OnAdCloseCallback close = null)
     {
         bool rewards;
         if (_readySlots.TryGetValue(slot, out rewards))
         {
+            _readySlots.Remove(slot);
             result(true);
             close?.Invoke(rewards);
         }
