@@ -130,7 +130,7 @@ public static class Program
                     break;
             }
         }
-        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is InvalidOperationException)
+        catch (Exception e)
         {
             Console.WriteLine("? " + e.Message);
         }
