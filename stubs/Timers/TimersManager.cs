@@ -33,12 +33,11 @@ namespace Timers
         /// </summary>
         public void ClearTimer(UnityAction action)
         {
-            for (int i = _timers.Count - 1; i >= 0; i--)
+            foreach (Timer timer in _timers.ToArray())
             {
-                if (_timers[i].Delegate() == action)
+                if (timer.Delegate() == action)
                 {
-                    _timers[i].Removed = true;
-                    _timers.RemoveAt(i);
+                    Remove(timer);
                 }
             }
         }

@@ -142,13 +142,8 @@ namespace UnityEngine
                     }
                     else if (o is Component c && !c.Destroyed)
                     {
-                        if (c.gameObject.activeInHierarchy && c is Behaviour b && b.enabled)
-                        {
-                            Send(c, "OnDisable");
-                        }
-                        Send(c, "OnDestroy");
+                        Finish(c, c.gameObject.activeInHierarchy);
                         c.gameObject.Components.Remove(c);
-                        c.Destroyed = true;
                     }
                 }
             }
@@ -163,18 +158,24 @@ namespace UnityEngine
             bool active = go.activeInHierarchy;
             foreach (Component c in go.Components)
             {
-                if (active && c is Behaviour b && b.enabled)
-                {
-                    Send(c, "OnDisable");
-                }
-                if (c.Awoken)
-                {
-                    Send(c, "OnDestroy");
-                }
-                c.Destroyed = true;
+                Finish(c, active);
             }
             go.Destroyed = true;
             Objects.Remove(go);
+        }
+
+        /// <summary>OnDisable if it was running, OnDestroy if it had woken, then marks it destroyed.</summary>
+        private static void Finish(Component c, bool active)
+        {
+            if (active && c is Behaviour b && b.enabled)
+            {
+                Send(c, "OnDisable");
+            }
+            if (c.Awoken)
+            {
+                Send(c, "OnDestroy");
+            }
+            c.Destroyed = true;
         }
 
         /// <summary>Makes a built object and its children live, waking the active ones.</summary>
