@@ -39,7 +39,7 @@ public class GameOverPanel : BaseUIForm
         // TryParse leaves score at 0 when the stored value is not a number, so the upload then
         // carries only this round's bonus.
         try { int.TryParse(LyGameRank.getSelfRankScore("yjcc", "all"), out score); }
-        catch (Exception e) { score = 0; throw; }
+        catch (Exception e) { score = 0; }
         // Example: a stored value of "120" and a round bonus of 15 upload 135; each results screen
         // adds to the total rather than replacing it.
         score += Singleton<RuntimeData>.Instance.PlayerInGameRankInfo.RankBonusScore;

@@ -86,6 +86,11 @@ public class GameSceneMachine:SceneMachineBehaviour
 
     }
 
+    /// <summary>
+    /// Set while a leaderboard retry waits, so that further failures do not schedule another.
+    /// </summary>
+    private bool _isRankInfoRetryPending;
+
     private void InitUserAndRank()
     {
         // Random.Range with ints excludes the max, so the suffix is 1000 to 9998, always four
@@ -99,7 +104,7 @@ public class GameSceneMachine:SceneMachineBehaviour
         LyGameRank.setDefaultUserInfo("yjcc", user_info);
         LyGameRank.setDefaultGoodsNum("yjcc", 2001, 1);
         // A non-zero retCode means failure and reruns the whole setup after 60 s; if both updates
-        // fail, two retries are scheduled.
+        // fail, one retry is scheduled.
         LyGameRank.updateRankInfo("yjcc", "all", delegate (int retCode)
         {
             Debug.Log("UpdateRankInfo retCode: " + retCode);
@@ -119,12 +124,15 @@ public class GameSceneMachine:SceneMachineBehaviour
     }
 
     /// <summary>
-    /// There is no retry limit: failures keep rescheduling every 60 seconds.
+    /// There is no retry limit: failures keep rescheduling every 60 seconds, one retry at a time.
     /// </summary>
     private IEnumerator UpdateRankInfoDelay()
     {
+        if (_isRankInfoRetryPending) yield break;
+        _isRankInfoRetryPending = true;
         //WaitForSeconds
         yield return new WaitForSeconds(60);
+        _isRankInfoRetryPending = false;
         InitUserAndRank();
     }
 }

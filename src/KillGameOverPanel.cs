@@ -61,7 +61,7 @@ public class KillGameOverPanel : BaseUIForm
         // Same rule as the results screen: stored score plus the round bonus, clamped to at least
         // 0; unparsable text counts as 0.
         try { int.TryParse(LyGameRank.getSelfRankScore("yjcc", "all"), out score); }
-        catch (Exception e) { score = 0; throw; }
+        catch (Exception e) { score = 0; }
         score += Singleton<RuntimeData>.Instance.PlayerInGameRankInfo.RankBonusScore;
         // Fire and forget; the outcome is only logged.
         LyGameRank.submitRankScore("yjcc", score + string.Empty, (int retCode) =>

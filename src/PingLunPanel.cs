@@ -26,7 +26,7 @@ public class PingLunPanel : BaseUIForm
                 Debug.Log("评论完成.");
                 // Unparsable stored text counts as 0, so the upload would be just 50.
                 try { int.TryParse(LyGameRank.getSelfRankScore("yjcc", "all"), out score); }
-                catch (Exception e) { score = 0; throw; }
+                catch (Exception e) { score = 0; }
                 score += 50;
                 LyGameRank.submitRankScore("yjcc", score + string.Empty, (int retCode) =>
                 {

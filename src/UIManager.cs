@@ -105,7 +105,7 @@ public class UIManager : MonoBehaviour
         //加1步：判断该窗体是否清空"栈集合"里的其他窗体
         if (baseUiForm.CurrentType.IsClearStack)
         {
-            // ClearStack empties the stack without hiding the forms in it, so they stay visible.
+            // ClearStack hides the forms in the stack and empties it.
             ClearStack();
         }
 
@@ -411,6 +411,10 @@ public class UIManager : MonoBehaviour
         // Returns -1 before Awake has created the collections, so -1 is not a real count.
         if (_stackCurrentUIForms == null || _stackCurrentUIForms.Count == 0) return;
 
+        foreach (var uiForm in _stackCurrentUIForms)
+        {
+            uiForm.Hiding();
+        }
         _stackCurrentUIForms.Clear();
     }
 

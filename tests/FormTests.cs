@@ -4,7 +4,8 @@ using Xunit;
 /// <summary>
 /// Job 16 and the form modes of UIManager: Normal forms stay under pop-ups, ReverseChange pop-ups
 /// stack (the one below frozen, still shown) and pop back, HideOther hides every other form until
-/// it closes, and the mask sits right behind the top pop-up with the UI camera raised.
+/// it closes, a form that clears the stack hides the stacked pop-ups, and the mask sits right
+/// behind the top pop-up with the UI camera raised.
 /// </summary>
 public class FormTests
 {
@@ -48,11 +49,7 @@ public class FormTests
         {
             return;
         }
-        Play.Start();
-        Play.Click("MainPanel/btnHelp");
-        HelpPanel help = Object.FindObjectOfType<HelpPanel>();
-        Play.Click("HelpPanel/btnClose");
-        help.CurrentType.UiFormShowMode = UIFormShowMode.HideOther;
+        HelpFormType().UiFormShowMode = UIFormShowMode.HideOther;
 
         Play.Click("MainPanel/btnSet");
         Play.Click("MainPanel/btnHelp");
@@ -61,6 +58,33 @@ public class FormTests
         Play.Click("HelpPanel/btnClose");
         Assert.Equal(new[] { "MainPanel", "SetPanel" }, Seen.Forms());
         AssertMaskBehind("SetPanel", GameObject.FindGameObjectWithTag("_TagCanvas").transform.Find("PopUp/_UIMaskPanel"));
+    }
+
+    [Fact]
+    public void Form_that_clears_the_stack_hides_the_stacked_popups()
+    {
+        if (Isolated.Rerun(this))
+        {
+            return;
+        }
+        HelpFormType().IsClearStack = true;
+
+        Play.Click("MainPanel/btnSet");
+        Play.Click("MainPanel/btnHelp");
+        Assert.Equal(new[] { "MainPanel", "HelpPanel" }, Seen.Forms());
+
+        Play.Click("HelpPanel/btnClose");
+        Assert.Equal(new[] { "MainPanel" }, Seen.Forms());
+    }
+
+    /// <summary>Starts the game and answers the type of the help panel, once loaded and closed.</summary>
+    private static UIFormInfo HelpFormType()
+    {
+        Play.Start();
+        Play.Click("MainPanel/btnHelp");
+        HelpPanel help = Object.FindObjectOfType<HelpPanel>();
+        Play.Click("HelpPanel/btnClose");
+        return help.CurrentType;
     }
 
     private static void AssertMaskBehind(string form, Transform mask)

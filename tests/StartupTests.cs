@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using lygame;
@@ -18,6 +20,9 @@ public class StartupTests
             return;
         }
         GameSceneMachine machine = Play.Start();
+        TextWriter stderr = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
         LyGameRank.updateRankInfoRetCode = 1;
         typeof(GameSceneMachine).GetMethod("Init", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(machine, null);
 
@@ -34,6 +39,9 @@ public class StartupTests
         LyGameRank.updateRankInfoRetCode = 0;
         Play.Wait(1.1f);
         Assert.Matches("^游客[0-9]{4}$", LyGameRank.getSelfInfo("yjcc").user_name);
+        // Two failed updates, then one retry's two updates.
+        Console.SetError(stderr);
+        Assert.Equal(4, log.ToString().Split("UpdateRankInfo retCode").Length - 1);
 
         LyGameRank.setDefaultUserInfo("yjcc", new GameUserInfo());
         Play.Wait(61f);
