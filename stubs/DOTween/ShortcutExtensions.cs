@@ -17,10 +17,7 @@ namespace DG.Tweening
             Vector3 startValue = target.localScale;
             Tweener tweener = new Tweener(duration, target, progress =>
             {
-                target.localScale = new Vector3(
-                    Mathf.Lerp(startValue.x, endValue.x, progress),
-                    Mathf.Lerp(startValue.y, endValue.y, progress),
-                    Mathf.Lerp(startValue.z, endValue.z, progress));
+                target.localScale = Vector3.Lerp(startValue, endValue, progress);
             });
             TweenRunner.Add(tweener);
             return tweener;

@@ -39,18 +39,15 @@ namespace EZCameraShake
             _elapsed += deltaTime;
             if (IsOver)
             {
-                return new Vector3(0f, 0f, 0f);
+                return Vector3.zero;
             }
 
             float fade = _elapsed < _fadeInTime
                 ? _elapsed / _fadeInTime
                 : 1f - (_elapsed - _fadeInTime) / _fadeOutTime;
-            float x = UnityEngine.Random.Range(-1f, 1f);
-            float y = UnityEngine.Random.Range(-1f, 1f);
-            float z = UnityEngine.Random.Range(-1f, 1f);
-            float length = (float)Math.Sqrt(x * x + y * y + z * z);
-            float scale = _magnitude * fade / Math.Max(length, 1f);
-            return new Vector3(x * scale, y * scale, z * scale);
+            Vector3 offset = new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f),
+                UnityEngine.Random.Range(-1f, 1f));
+            return offset * (_magnitude * fade / Math.Max(offset.magnitude, 1f));
         }
     }
 }

@@ -43,8 +43,7 @@ namespace EZCameraShake
             Vector3 position = _restPosition;
             foreach (CameraShakeInstance shake in _shakes)
             {
-                Vector3 offset = shake.Advance(Time.deltaTime);
-                position = new Vector3(position.x + offset.x, position.y + offset.y, position.z + offset.z);
+                position += shake.Advance(Time.deltaTime);
             }
             _shakes.RemoveAll(shake => shake.IsOver);
 

@@ -26,6 +26,9 @@ namespace UnityEngine
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 right => new Vector3(1, 0, 0);
 
+        /// <summary>x, y or z by index 0, 1 or 2.</summary>
+        public float this[int index] => index == 0 ? x : index == 1 ? y : z;
+
         public float sqrMagnitude => x * x + y * y + z * z;
         public float magnitude => (float)Math.Sqrt(sqrMagnitude);
 
