@@ -45,9 +45,8 @@ public class AiMoveState : StateMachine.EntityState
         // The scene must contain an object named AiHeadSheepPoints with child waypoints, or this
         // lookup fails.
         aiHeadSheepPoints = GameObject.Find("AiHeadSheepPoints").transform;
-        // The integer Random.Range excludes its upper bound, so with 5 children pointNum is 4 and
-        // picks only come from indices 0 to 3.
-        pointNum = aiHeadSheepPoints.childCount - 1;
+        // The integer Random.Range excludes its upper bound, so every child waypoint can be picked.
+        pointNum = aiHeadSheepPoints.childCount;
         targetPoint = aiHeadSheepPoints.GetChild(Random.Range(0, pointNum));
         _navMeshAgent.destination = targetPoint.position;
 

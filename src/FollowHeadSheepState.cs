@@ -32,6 +32,7 @@ public class FollowHeadSheepState : StateMachine.EntityState
     private float _doTweeningTime = 2f;
 
     private bool isLookAt = true;
+    private Timer _lookAtTimer;
 
     private bool isAA = true;
     private float times = 0.5f;
@@ -68,9 +69,10 @@ public class FollowHeadSheepState : StateMachine.EntityState
             _sheepActorEntity.transform.rotation = _sheepActorEntity.HeadSheepActorEntity.LookQuaternion;
         }
 
-        // For the first 2 seconds the follower keeps looking at the leader's target, and after
-        // that it copies the leader's heading.
-        MonoSingleton<TimersManager>.Instance.SetTimer(this, 2f, () =>
+        // For the first 2 seconds of each entry the follower keeps looking at the leader's target,
+        // and after that it copies the leader's heading.
+        isLookAt = true;
+        _lookAtTimer = MonoSingleton<TimersManager>.Instance.SetTimer(this, 2f, () =>
         {
             this.SetValue();
         });
@@ -141,6 +143,7 @@ public class FollowHeadSheepState : StateMachine.EntityState
     {
         base.Exit();
 
+        MonoSingleton<TimersManager>.Instance.ClearTimer(_lookAtTimer.Delegate());
         _navMeshAgent.enabled = false;
         _sphereCollider.enabled = false;
         _assimilationAct.UnInitialize();

@@ -22,7 +22,7 @@ public class GameSceneMachine:SceneMachineBehaviour
 
     public override void AddStates()
     {
-        Screen.orientation = ScreenOrientation.PortraitUpsideDown;
+        Screen.orientation = ScreenOrientation.Portrait;
         AddState<AppStartState>();
         AddState<MainSceneState>();
         // Both states must be added before one can be set as the initial state.

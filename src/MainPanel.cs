@@ -203,13 +203,20 @@ public class MainPanel : BaseUIForm
 
         WWW targetFile = new WWW(url);
 
-        // Waits one frame at a time until the download finishes; an error is not checked before
-        // texture is read.
+        // Waits one frame at a time until the download finishes; a failed download leaves the
+        // button's old image.
         yield return new WaitUntil(()
             => targetFile.isDone == true);
 
+        if (!string.IsNullOrEmpty(targetFile.error))
+        {
+            targetFile.Dispose();
+            yield break;
+        }
+
         Texture2D iconTexture = targetFile.texture;
-        Sprite iconSprite = Sprite.Create(targetFile.texture, new Rect(0, 0, iconTexture.width, iconTexture.height), new Vector2(0.5f, 0.5f));
+        targetFile.Dispose();
+        Sprite iconSprite = Sprite.Create(iconTexture, new Rect(0, 0, iconTexture.width, iconTexture.height), new Vector2(0.5f, 0.5f));
 
         Image iconImage = button.GetComponent<Image>();
         iconImage.sprite = iconSprite;

@@ -113,7 +113,7 @@ public class SkinPanel : BaseUIForm {
         {
             int.TryParse(WelvaBexRank.getSelfRankScore(NetworkConfig.GAMEID, "all"),out maxScore);
         }
-        if (maxScore > 50)
+        if (maxScore >= 50)
         {
             // Example: best 260 with 100 already converted gives (260-100)/50 = 3 tokens, and the
             // mark becomes 250.
@@ -128,7 +128,7 @@ public class SkinPanel : BaseUIForm {
         }
         else
         {
-            // At 50 or below, the token count is reset to zero.
+            // Below 50, the token count is reset to zero.
             WelvaBexRank.setSelfGoods(NetworkConfig.GAMEID, 3000, 0);
         }
         // The bar target is the next multiple of 50 above the score: 260 shows "260/300" and fills

@@ -23,8 +23,9 @@ public class UIMaskMgr : MonoBehaviour
     //获取实例
     public static UIMaskMgr GetInstance()
     {
-        // Lazily creates the host object on first call, which runs Awake immediately.
-        return _instance ?? (_instance = new GameObject("_UIMaskMgr").AddComponent<UIMaskMgr>());
+        // Lazily creates the host object on first call, and again once it has been destroyed (a
+        // destroyed object compares equal to null); AddComponent runs Awake immediately.
+        return _instance != null ? _instance : (_instance = new GameObject("_UIMaskMgr").AddComponent<UIMaskMgr>());
     }
 
     private void Awake()

@@ -53,6 +53,12 @@ public class XrayCamera : MonoBehaviour
             {
                 for (int i = 0; i < renderers.Count; i++)
                 {
+                    // A renderer reached through two hit colliders (a parent's and its child's) is
+                    // swapped once, so the queue keeps only its own material.
+                    if (listLastRend.Contains(renderers[i]))
+                    {
+                        continue;
+                    }
                     TransparencySet(true, renderers[i], 0.5f);
                     listLastRend.Add(renderers[i]);
                 }
@@ -103,7 +109,12 @@ public class XrayCamera : MonoBehaviour
         }
         else
         {
-            renderer.material = storedMaterials.Dequeue();
+            Material stored = storedMaterials.Dequeue();
+            // A renderer destroyed since the swap is skipped; its material still leaves the queue.
+            if (renderer != null)
+            {
+                renderer.material = stored;
+            }
         }
     }
 }

@@ -97,18 +97,33 @@ public class RoundTests
         Assert.Contains("PlayingPanel/imgKillBg/txtKillNum: " + (kills + 1), screen);
         Assert.Contains("killInfo/txtKillerName: 玩家", screen);
         Assert.Contains("killInfo/txtDeadName: " + rival.SheepName, screen);
+        // No later kill renews the notice.
+        run.StopAllFlockEntity();
 
         Play.Wait(0.6f);
         Assert.Equal(Vector3.one * 1.1f, CameraCtrl.Instance.transform.localScale);
         GameObject wall = new GameObject("Wall");
         wall.AddComponent<BoxCollider>().size = new Vector3(4, 4, 4);
         wall.AddComponent<MeshRenderer>();
+        GameObject pane = new GameObject("Pane");
+        pane.transform.SetParent(wall.transform, false);
+        pane.AddComponent<BoxCollider>().size = new Vector3(4, 4, 4);
+        Material glass = new Material { name = "Glass" };
+        pane.AddComponent<MeshRenderer>().material = glass;
         Transform eye = Camera.main.transform;
         wall.transform.position = (eye.position + me.transform.position) / 2;
         Play.Wait(0.05f);
         Assert.Equal("Transparent", wall.GetComponent<MeshRenderer>().material.name);
         Play.Wait(3f);
         Assert.DoesNotContain("killInfo", Play.Screen);
+        // The pane is reached through both colliders, and still gets its own material back.
+        wall.transform.position += Vector3.up * 100;
+        Play.Wait(0.05f);
+        Assert.Same(glass, pane.GetComponent<MeshRenderer>().material);
+        wall.transform.position = (eye.position + me.transform.position) / 2;
+        Play.Wait(0.05f);
+        Object.Destroy(pane);
+        Play.Wait(0.1f);
     }
 
     [Fact]

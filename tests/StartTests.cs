@@ -20,5 +20,6 @@ public class StartTests
         Assert.Contains("== MainPanel", Play.Screen);
         Assert.Contains("== StartLoadingPanel", Play.Screen);
         Assert.NotNull(GameKernel.GetDataCenter());
+        Assert.Equal(UnityEngine.ScreenOrientation.Portrait, UnityEngine.Screen.orientation);
     }
 }

@@ -60,7 +60,17 @@ namespace UnityEngine
     /// <summary>Something drawn with a material.</summary>
     public class Renderer : Component
     {
-        public Material material { get; set; }
+        private Material _material;
+
+        /// <summary>Throws on a destroyed renderer, as the engine does.</summary>
+        public Material material
+        {
+            get { return Live()._material; }
+            set { Live()._material = value; }
+        }
+
+        private Renderer Live() =>
+            Destroyed ? throw new NullReferenceException("The destroyed " + name + " is still used.") : this;
     }
 
     public class MeshRenderer : Renderer

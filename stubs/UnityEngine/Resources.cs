@@ -102,18 +102,29 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Reads a local file (a path or a file:// url) at once.
+    /// Reads a local file (a path or a file:// url) at once; a file that can't be read gives an error.
     /// </summary>
-    public class WWW
+    public class WWW : IDisposable
     {
-        private readonly byte[] _bytes;
+        private byte[] _bytes;
 
         public WWW(string url)
         {
-            _bytes = File.ReadAllBytes(url.StartsWith("file://") ? url.Substring(7) : url);
+            try
+            {
+                _bytes = File.ReadAllBytes(url.StartsWith("file://") ? url.Substring(7) : url);
+            }
+            catch (IOException e)
+            {
+                error = e.Message;
+            }
         }
 
         public bool isDone => true;
+
+        public string error { get; private set; }
+
+        public void Dispose() => _bytes = null;
 
         public Texture2D texture => Texture2D.FromPng(_bytes);
     }
