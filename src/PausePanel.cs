@@ -1,5 +1,5 @@
 using UnityEngine;
-using welvabex;
+using lygame;
 
 /// <summary>
 /// 续局面板

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using welvabex;
+using lygame;
 using pb;
 
 /// <summary>
@@ -25,7 +25,7 @@ public class RankPanel : BaseUIForm {
 	{
 		// The grid only holds entries beyond the top three, so amount is Count - 3, floored at 0
 		// when the list is null or has three or fewer entries (10 entries give 7 rows).
-		weekRankInfos = WelvaBexRank.getRankInfo(NetworkConfig.GAMEID, "all");
+		weekRankInfos = LyGameRank.getRankInfo(NetworkConfig.GAMEID, "all");
 		if (weekRankInfos != null)
 		{
 			if (weekRankInfos.Count <= 3)
@@ -61,27 +61,27 @@ public class RankPanel : BaseUIForm {
 
 	private void ActiveMyRankInfo()
 	{
-		GameUserInfo selfInfo = WelvaBexRank.getSelfInfo(NetworkConfig.GAMEID);
+		GameUserInfo selfInfo = LyGameRank.getSelfInfo(NetworkConfig.GAMEID);
 		txtMyName.text = selfInfo.user_name;
 		// Only ranks 1 to 100 are shown as a number; zero, negative or above 100 shows "..."
 		// instead.
-		if (WelvaBexRank.getSelfRankId(NetworkConfig.GAMEID, "all")<=100 && WelvaBexRank.getSelfRankId(NetworkConfig.GAMEID, "all") > 0) {
-			txtMyRank.text = WelvaBexRank.getSelfRankId(NetworkConfig.GAMEID, "all") + "";
+		if (LyGameRank.getSelfRankId(NetworkConfig.GAMEID, "all")<=100 && LyGameRank.getSelfRankId(NetworkConfig.GAMEID, "all") > 0) {
+			txtMyRank.text = LyGameRank.getSelfRankId(NetworkConfig.GAMEID, "all") + "";
 		}
 		else {
-			txtMyRank.text = WelvaBexRank.getSelfRankId(NetworkConfig.GAMEID, "all") + "";
+			txtMyRank.text = LyGameRank.getSelfRankId(NetworkConfig.GAMEID, "all") + "";
 			txtMyRank.text = "...";
 		}
         // A null or empty score shows as "0".
-        if(string.IsNullOrEmpty(WelvaBexRank.getSelfRankScore(NetworkConfig.GAMEID, "all")))
+        if(string.IsNullOrEmpty(LyGameRank.getSelfRankScore(NetworkConfig.GAMEID, "all")))
         {
             txtMyScore.text = "0";
         }
         else
         {
-            txtMyScore.text = WelvaBexRank.getSelfRankScore(NetworkConfig.GAMEID, "all");
+            txtMyScore.text = LyGameRank.getSelfRankScore(NetworkConfig.GAMEID, "all");
         }
-		imgHead.overrideSprite = GetHeadSprite("Prefabs/UI/Icon/"+WelvaBexRank.getSelfInfo(NetworkConfig.GAMEID).head_id);
+		imgHead.overrideSprite = GetHeadSprite("Prefabs/UI/Icon/"+LyGameRank.getSelfInfo(NetworkConfig.GAMEID).head_id);
 	}
 
 	/// <summary>

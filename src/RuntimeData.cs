@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using welvabex;
+using lygame;
 using Timers;
 using UnityEngine;
 using UnityEngine.Events;
@@ -34,7 +34,7 @@ public class RuntimeData : Singleton<RuntimeData>
     {
         get
         {
-            GameUserInfo info = WelvaBexRank.getSelfInfo("yjcc");
+            GameUserInfo info = LyGameRank.getSelfInfo("yjcc");
             return info;
         }
     }

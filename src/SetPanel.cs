@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using welvabex;
+using lygame;
 using pb;
 
 public class SetPanel : BaseUIForm {
@@ -26,7 +26,7 @@ public class SetPanel : BaseUIForm {
     /// time the panel opens.
     /// </summary>
     private void Inits() {
-        gameUserInfo = WelvaBexRank.getSelfInfo(NetworkConfig.GAMEID);
+        gameUserInfo = LyGameRank.getSelfInfo(NetworkConfig.GAMEID);
         mainPanel = GameObject.FindGameObjectWithTag("MainPanel").GetComponent<MainPanel>();
 
         imgHead = GetUIObj("imgBg/Image/imgHead").GetComponent<Image>();
@@ -123,7 +123,7 @@ public class SetPanel : BaseUIForm {
             submitInfo.sex = (int)SexType.EXEC_TYPE_FEMALE;
             submitInfo.head_id = "womanHead";
         }
-        WelvaBexRank.submitUserInfo(NetworkConfig.GAMEID, submitInfo, (int retcode) =>
+        LyGameRank.submitUserInfo(NetworkConfig.GAMEID, submitInfo, (int retcode) =>
         {
             // A return code of 0 means success; only then is the main panel refreshed and the
             // toast shown.

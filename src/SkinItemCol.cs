@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using welvabex;
+using lygame;
 using pb;
 using DG.Tweening;
 
@@ -30,7 +30,7 @@ public class SkinItemCol : MonoBehaviour
 
     public void UpdateSlefInfo()
     {
-        IsHadSkin = WelvaBexRank.getSelfGoods(NetworkConfig.GAMEID, SkinID, 0);
+        IsHadSkin = LyGameRank.getSelfGoods(NetworkConfig.GAMEID, SkinID, 0);
         if (IsHadSkin == 0)
         {
             transform.GetChild(1).gameObject.SetActive(true);
@@ -67,8 +67,8 @@ public class SkinItemCol : MonoBehaviour
         skinPanel.skinItemCol = this;
         skinPanel.currentPanelSkinID = SkinID;
 
-        IsHadSkin = WelvaBexRank.getSelfGoods(NetworkConfig.GAMEID,SkinID,0);
-        UnLockNum = WelvaBexRank.getSelfGoods(NetworkConfig.GAMEID, 3000, 0);
+        IsHadSkin = LyGameRank.getSelfGoods(NetworkConfig.GAMEID,SkinID,0);
+        UnLockNum = LyGameRank.getSelfGoods(NetworkConfig.GAMEID, 3000, 0);
         if (IsHadSkin == 0)
         {
             btnFree.SetActive(true);

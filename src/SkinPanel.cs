@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using welvabex;
+using lygame;
 using pb;
 
 public class SkinPanel : BaseUIForm {
@@ -39,18 +39,18 @@ public class SkinPanel : BaseUIForm {
     /// </summary>
     private void BtnFreeClick()
     {
-        if (WelvaBexRank.getSelfGoods(NetworkConfig.GAMEID,currentPanelSkinID,0) == 0 &&
-            WelvaBexRank.getSelfGoods(NetworkConfig.GAMEID, 3000, 0) > 0)
+        if (LyGameRank.getSelfGoods(NetworkConfig.GAMEID,currentPanelSkinID,0) == 0 &&
+            LyGameRank.getSelfGoods(NetworkConfig.GAMEID, 3000, 0) > 0)
         {
-            if (WelvaBexRank.useSelfGoods(NetworkConfig.GAMEID, 3000, 1, 0))
+            if (LyGameRank.useSelfGoods(NetworkConfig.GAMEID, 3000, 1, 0))
             {
                 print("解锁成功,购买次数减一");
-                WelvaBexRank.setSelfGoods(NetworkConfig.GAMEID, currentPanelSkinID, 1);
+                LyGameRank.setSelfGoods(NetworkConfig.GAMEID, currentPanelSkinID, 1);
                 GameKernel.GetDataCenter().SkinData.CurSkinId = currentPanelSkinID;
                 btnFree.SetActive(false);
                 btnNow.SetActive(false);
                 skinItemCol.UpdateSlefInfo();
-                txtCount.text = WelvaBexRank.getSelfGoods(NetworkConfig.GAMEID, 3000, 0) + "次";
+                txtCount.text = LyGameRank.getSelfGoods(NetworkConfig.GAMEID, 3000, 0) + "次";
                 GameKernel.GetDataCenter().SaveCurSelectSkin(currentPanelSkinID);
                 MessageDispatcher.SendMessage(this, "SkinPeopleCrateSystem_SelectPlayerRole", GameKernel.GetDataCenter().SkinData.CurSkinId, 0.0f);
             }
@@ -84,7 +84,7 @@ public class SkinPanel : BaseUIForm {
             // nothing.
             if (isReward)
             {
-                WelvaBexRank.setSelfGoods(NetworkConfig.GAMEID, currentPanelSkinID, 1);
+                LyGameRank.setSelfGoods(NetworkConfig.GAMEID, currentPanelSkinID, 1);
                 GameKernel.GetDataCenter().SkinData.CurSkinId = currentPanelSkinID;
                 btnFree.SetActive(false);
                 btnNow.SetActive(false);
@@ -105,37 +105,37 @@ public class SkinPanel : BaseUIForm {
     /// </summary>
     void Init()
     {
-        if (WelvaBexRank.getSelfRankScore(NetworkConfig.GAMEID, "all") == null)
+        if (LyGameRank.getSelfRankScore(NetworkConfig.GAMEID, "all") == null)
         {
             maxScore = 0;
         }
         else
         {
-            int.TryParse(WelvaBexRank.getSelfRankScore(NetworkConfig.GAMEID, "all"),out maxScore);
+            int.TryParse(LyGameRank.getSelfRankScore(NetworkConfig.GAMEID, "all"),out maxScore);
         }
         if (maxScore >= 50)
         {
             // Example: best 260 with 100 already converted gives (260-100)/50 = 3 tokens, and the
             // mark becomes 250.
-            int unlockCount = (maxScore - WelvaBexRank.getSelfGoods(NetworkConfig.GAMEID, 5000, 0))/50;
-            if (unlockCount > 0 && maxScore > WelvaBexRank.getSelfGoods(NetworkConfig.GAMEID,5000,0))
+            int unlockCount = (maxScore - LyGameRank.getSelfGoods(NetworkConfig.GAMEID, 5000, 0))/50;
+            if (unlockCount > 0 && maxScore > LyGameRank.getSelfGoods(NetworkConfig.GAMEID,5000,0))
             {
-                WelvaBexRank.setSelfGoods(NetworkConfig.GAMEID, 5000, maxScore / 50 * 50);
+                LyGameRank.setSelfGoods(NetworkConfig.GAMEID, 5000, maxScore / 50 * 50);
             }
             // unlockCount is added even when it is zero or negative; only the mark update is
             // guarded.
-            WelvaBexRank.addSelfGoods(NetworkConfig.GAMEID, 3000, unlockCount, 0);
+            LyGameRank.addSelfGoods(NetworkConfig.GAMEID, 3000, unlockCount, 0);
         }
         else
         {
             // Below 50, the token count is reset to zero.
-            WelvaBexRank.setSelfGoods(NetworkConfig.GAMEID, 3000, 0);
+            LyGameRank.setSelfGoods(NetworkConfig.GAMEID, 3000, 0);
         }
         // The bar target is the next multiple of 50 above the score: 260 shows "260/300" and fills
         // 0.867.
         txtScore.text = maxScore + "/" + ((maxScore/50 + 1)*50);
         imgSld.fillAmount = (float)maxScore / (float)((maxScore/50 + 1) * 50);
-        txtCount.text = WelvaBexRank.getSelfGoods(NetworkConfig.GAMEID, 3000, 0) + "次";
+        txtCount.text = LyGameRank.getSelfGoods(NetworkConfig.GAMEID, 3000, 0) + "次";
         btnFree.SetActive(false);
         btnNow.SetActive(false);
     }
