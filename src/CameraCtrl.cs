@@ -48,7 +48,7 @@ public class CameraCtrl : MonoSingleton<CameraCtrl>
     private bool _executingZoomOut;
     
     // Zoom for specific condition
-    private int _currentFlockMember;
+    private int _currentFlockNum;
     private float _targetScale;
     private float _currentScale;
     private float _lerpElapsedTime;
@@ -76,13 +76,13 @@ public class CameraCtrl : MonoSingleton<CameraCtrl>
 
     private void ZoomOnFlockEvent(IMessage message)
     {
-        _currentFlockMember = (int)message.Data;
+        _currentFlockNum = (int)message.Data;
 
         // Breaks at the first threshold above the count and takes the entry before it. With the
         // first threshold at 0 this never reads index -1 for non-negative counts.
         for (int i = 0; i < CameraDataList.Count; i++)
         {
-            if (_currentFlockMember >= CameraDataList[i].ZoomCondition_FlockNum)
+            if (_currentFlockNum >= CameraDataList[i].ZoomCondition_FlockNum)
             {
                 _targetScale = CameraDataList[i].ZoomScale;
             }

@@ -10,16 +10,16 @@ public class DestorySelfState : StateMachine.EntityState
 
     private AudioSource _audioSource;
 
-    private AudioClip assss;
-    private AudioClip audioClip;
+    private AudioClip assimilationClip;
+    private AudioClip killClip;
 
     public override void Initialize(IEntity entity)
     {
         base.Initialize(entity);
         _sheepActorEntity = (SheepActorEntity)entity;
         _audioSource = GameObject.FindGameObjectWithTag("Audio").GetComponent<AudioSource>();
-        assss = Resources.Load<AudioClip>("assimilation");
-        audioClip = Resources.Load<AudioClip>("kill");
+        assimilationClip = Resources.Load<AudioClip>("assimilation");
+        killClip = Resources.Load<AudioClip>("kill");
     }
 
     public override void Enter()
@@ -31,7 +31,7 @@ public class DestorySelfState : StateMachine.EntityState
         // leader.
         if (_sheepActorEntity == Singleton<RuntimeData>.Instance.PlayerHeadSheepActorEntity)
         {
-            _audioSource.PlayOneShot(assss);
+            _audioSource.PlayOneShot(assimilationClip);
         }
 
         switch (_sheepActorEntity.SheepType)
@@ -53,7 +53,7 @@ public class DestorySelfState : StateMachine.EntityState
                 break;
             case SheepType.HeadSheep:
 
-                _audioSource.PlayOneShot(audioClip);
+                _audioSource.PlayOneShot(killClip);
 
                 _sheepActorEntity.AssimilationHeadSheepActorEntity.CreateFlockSheepActorEntity(_sheepActorEntity.GetTrInfo());
 

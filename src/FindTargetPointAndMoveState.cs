@@ -19,8 +19,8 @@ public class FindTargetPointAndMoveState : StateMachine.EntityState
     private int _changeRotationTime;
     private Animator _animator;
 
-    private float startTime;
-    private float times = 5f;
+    private float elapsedTime;
+    private float nextTurnTime = 5f;
 
     public override void Initialize(IEntity entity)
     {
@@ -47,19 +47,19 @@ public class FindTargetPointAndMoveState : StateMachine.EntityState
 
     public void ArriveTargetPoint()
     {
-        int pointC = PointPath.Instance.PointList.Count;
-        int ranptr = UnityEngine.Random.Range(0, pointC - 1);
+        int pointCount = PointPath.Instance.PointList.Count;
+        int pointIndex = UnityEngine.Random.Range(0, pointCount - 1);
     }
 
     public override void OnUpdate()
     {
-        startTime += Time.deltaTime;
-        // times is an absolute deadline on the running clock, so the next turn comes 5 to 9
+        elapsedTime += Time.deltaTime;
+        // nextTurnTime is an absolute deadline on the running clock, so the next turn comes 5 to 9
         // seconds after this one, since the integer Range excludes 10.
-        if (startTime>times)
+        if (elapsedTime>nextTurnTime)
         {
-            times = Random.Range(5, 10);
-            times += startTime;
+            nextTurnTime = Random.Range(5, 10);
+            nextTurnTime += elapsedTime;
             this.ChangeMoveRotate();
         }
        

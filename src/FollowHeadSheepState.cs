@@ -74,11 +74,11 @@ public class FollowHeadSheepState : StateMachine.EntityState
         isLookAt = true;
         _lookAtTimer = MonoSingleton<TimersManager>.Instance.SetTimer(this, 2f, () =>
         {
-            this.SetValue();
+            this.StopLookAt();
         });
     }
 
-    private void SetValue()
+    private void StopLookAt()
     {
         this.isLookAt = false;
     }

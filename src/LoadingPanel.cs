@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public class LoadingPanel : BaseUIForm
 {
-    private int times = 0;
+    private int progress = 0;
     private float loadTime = 3;
     /// <summary>
     /// Static, so the value set by the screen that opens the loading panel decides which message
@@ -36,10 +36,10 @@ public class LoadingPanel : BaseUIForm
         base.Display();
 
         // Reset so the bar starts from 0 every time the panel is shown.
-        times = 0;
+        progress = 0;
 
         // Tweens the integer percent from 0 to 100 over loadTime seconds; Update draws it.
-        Tween tween = DOTween.To(() => times, x => times = x, 100, loadTime);
+        Tween tween = DOTween.To(() => progress, x => progress = x, 100, loadTime);
 
         // The timer, not the tween, ends loading, so both use loadTime to stay in step.
         MonoSingleton<TimersManager>.Instance.SetTimer(this, loadTime, LoadEnd);
@@ -47,8 +47,8 @@ public class LoadingPanel : BaseUIForm
 
     private void Update()
     {
-        imgProgress.fillAmount = times / 100f;
-        txtProgress.text = "正在加载" + times + "%···";
+        imgProgress.fillAmount = progress / 100f;
+        txtProgress.text = "正在加载" + progress + "%···";
     }
 
     /// <summary>

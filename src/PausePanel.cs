@@ -19,7 +19,7 @@ public class PausePanel : BaseUIForm
     }
     static OpenAdResultCallback gv;
 
-    void Inite()
+    void Init()
     {
         LyAds.openAd("pause", (isSuccess) => {
             if (isSuccess)
@@ -32,7 +32,7 @@ public class PausePanel : BaseUIForm
     /// </summary>
     public override void Display()
     {
-        Inite();
+        Init();
         base.Display();
     }
     private void BtnContinueClick()

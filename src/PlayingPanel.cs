@@ -19,8 +19,8 @@ public class PlayingPanel : BaseUIForm
     Transform PlayerIcons;  //人物头顶icon(包括json+entity)
     Transform txtPlayerNames;
     Camera _TagUICamera;
-    int offect_wight = 60;
-    int offect_height = 30;
+    int offset_width = 60;
+    int offset_height = 30;
     public GameObject killInfo; //左下角击杀信息
     InGameRankInfo inGameRankInfo;
     Timers.Timer timer; //隐藏左下角信息计时器
@@ -66,16 +66,16 @@ public class PlayingPanel : BaseUIForm
         // Listeners are added on Display and removed on Hiding, so updates reach this panel only
         // while it is shown.
         MessageDispatcher.AddListener("Update_PlayingPanelTimeText",UpdateTxtTime, true);
-        MessageDispatcher.AddListener("Update_PlayingPanelAllPlayerInfo", UpdataPlayingRank, true);
-        MessageDispatcher.AddListener("Update_LocalPlayerKillNum", UptadaMyKillNum, true);
+        MessageDispatcher.AddListener("Update_PlayingPanelAllPlayerInfo", UpdatePlayingRank, true);
+        MessageDispatcher.AddListener("Update_LocalPlayerKillNum", UpdateMyKillNum, true);
         MessageDispatcher.AddListener("Active_KillRobotInfo", ActiveKillRobotInfo, true);
         base.Display();
     }
 
     public override void Hiding() {
         MessageDispatcher.RemoveListener("Update_PlayingPanelTimeText", UpdateTxtTime);
-        MessageDispatcher.RemoveListener("Update_PlayingPanelAllPlayerInfo", UpdataPlayingRank, true);
-        MessageDispatcher.RemoveListener("Update_LocalPlayerKillNum", UptadaMyKillNum, true);
+        MessageDispatcher.RemoveListener("Update_PlayingPanelAllPlayerInfo", UpdatePlayingRank, true);
+        MessageDispatcher.RemoveListener("Update_LocalPlayerKillNum", UpdateMyKillNum, true);
         MessageDispatcher.RemoveListener("Active_KillRobotInfo", ActiveKillRobotInfo, true);
         // The pending hide timer is cleared and the notice is hidden now, so a stale timer cannot
         // fire after the panel is hidden.
@@ -146,7 +146,7 @@ public class PlayingPanel : BaseUIForm
         PlayerIconFollow();
     }
 
-    void UptadaMyKillNum(IMessage message)
+    void UpdateMyKillNum(IMessage message)
     {
         txtKillNum.text = message.Data + string.Empty;
     }
@@ -180,7 +180,7 @@ public class PlayingPanel : BaseUIForm
     /// <summary>
     /// 更新玩家界面信息(排名 玩家数 名字)
     /// </summary>
-    void UpdataPlayingRank(IMessage message)
+    void UpdatePlayingRank(IMessage message)
     {
         for (int i = 0; i < 3; i++)
         {
@@ -227,27 +227,27 @@ public class PlayingPanel : BaseUIForm
                     
                         // The point 5 units above the player is projected with the main camera,
                         // then mapped onto the UI camera's canvas plane.
-                        Vector3 screenSpos = Camera.main.WorldToScreenPoint(RuntimeData.Instance.SortedRankInfoList[index].PlayerEntity.transform.position + new Vector3(0, 5, 0));
+                        Vector3 screenPos = Camera.main.WorldToScreenPoint(RuntimeData.Instance.SortedRankInfoList[index].PlayerEntity.transform.position + new Vector3(0, 5, 0));
 
                         item.GetChild(2).GetComponent<Text>().text = RuntimeData.Instance.SortedRankInfoList[index].FlockNum + string.Empty;
 
                         Vector3 worldPosition;
 
-                        if (RectTransformUtility.ScreenPointToWorldPointInRectangle(item.GetComponent<RectTransform>(),screenSpos, _TagUICamera, out worldPosition))
+                        if (RectTransformUtility.ScreenPointToWorldPointInRectangle(item.GetComponent<RectTransform>(),screenPos, _TagUICamera, out worldPosition))
                             item.transform.position = worldPosition;
 
-                        screenSpos = item.transform.GetComponent<RectTransform>().anchoredPosition;
+                        screenPos = item.transform.GetComponent<RectTransform>().anchoredPosition;
                         // A player behind the camera projects mirrored, so the anchored position
                         // is flipped to point the marker toward the correct screen edge.
                         if (Vector3.Angle(Camera.main.transform.forward, RuntimeData.Instance.SortedRankInfoList[index].PlayerEntity.transform.position - Camera.main.transform.position) > 90)
                         {
-                            screenSpos.x = -screenSpos.x;
-                            screenSpos.y = -screenSpos.y;
+                            screenPos.x = -screenPos.x;
+                            screenPos.y = -screenPos.y;
                         }
 
                         // Keeps the marker on screen against a 1080-wide reference. Example: x =
                         // 1200 clamps to 1020, x = 10 clamps to 60.
-                        screenSpos.x = Mathf.Clamp(screenSpos.x,offect_wight ,1080 - offect_wight);
+                        screenPos.x = Mathf.Clamp(screenPos.x,offset_width ,1080 - offset_width);
                     
                         int screenHeight;
                         // Height uses 1920 as a floor, so on screens taller than 1920 the clamp
@@ -261,9 +261,9 @@ public class PlayingPanel : BaseUIForm
                             screenHeight = 1920;
                         }
 
-                        screenSpos.y = Mathf.Clamp(screenSpos.y,offect_height,screenHeight - offect_height);
+                        screenPos.y = Mathf.Clamp(screenPos.y,offset_height,screenHeight - offset_height);
 
-                        item.transform.GetComponent<RectTransform>().anchoredPosition = screenSpos;
+                        item.transform.GetComponent<RectTransform>().anchoredPosition = screenPos;
 
 
                     }
@@ -290,12 +290,12 @@ public class PlayingPanel : BaseUIForm
                     {
                         item.gameObject.SetActive(true);
                         // Names sit 2 units below the player, while icons sit 5 units above.
-                        Vector3 screenSpos = Camera.main.WorldToScreenPoint(RuntimeData.Instance.SortedRankInfoList[index].PlayerEntity.transform.position + new Vector3(0, -2, 0));
+                        Vector3 screenPos = Camera.main.WorldToScreenPoint(RuntimeData.Instance.SortedRankInfoList[index].PlayerEntity.transform.position + new Vector3(0, -2, 0));
 
 
                         Vector3 worldPosition;
 
-                        if (RectTransformUtility.ScreenPointToWorldPointInRectangle(item.GetComponent<RectTransform>(), screenSpos, _TagUICamera, out worldPosition))
+                        if (RectTransformUtility.ScreenPointToWorldPointInRectangle(item.GetComponent<RectTransform>(), screenPos, _TagUICamera, out worldPosition))
                             item.transform.position = worldPosition;
 
 

@@ -42,7 +42,7 @@ public class RankPanel : BaseUIForm {
 			amount = 0;
 		}
 		print(amount + "       Grid      amount");
-		UpdataQianSanRank();
+		UpdateQianSanRank();
 		infinityGridLayoutGroupRank = grids.GetComponent<InfinityGridLayoutGroupRank>();
 		infinityGridLayoutGroupRank.SetAmount(amount);
 		infinityGridLayoutGroupRank.updateChildrenCallback = UpdateChildrenCallback;
@@ -105,7 +105,7 @@ public class RankPanel : BaseUIForm {
 	/// Podium slots are the children of the first child in reverse order, so entry i goes to child
 	/// 2 - i.
 	/// </summary>
-	private void UpdataQianSanRank()
+	private void UpdateQianSanRank()
 	{
 		// With fewer than three real entries, the empty slots get placeholder names and scores
 		// counting down from 13 (13, 12, 11).

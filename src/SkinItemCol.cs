@@ -25,10 +25,10 @@ public class SkinItemCol : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        UpdateSlefInfo();
+        UpdateSelfInfo();
     }
 
-    public void UpdateSlefInfo()
+    public void UpdateSelfInfo()
     {
         IsHadSkin = LyGameRank.getSelfGoods(NetworkConfig.GAMEID, SkinID, 0);
         if (IsHadSkin == 0)

@@ -49,7 +49,7 @@ public class SkinPanel : BaseUIForm {
                 GameKernel.GetDataCenter().SkinData.CurSkinId = currentPanelSkinID;
                 btnFree.SetActive(false);
                 btnNow.SetActive(false);
-                skinItemCol.UpdateSlefInfo();
+                skinItemCol.UpdateSelfInfo();
                 txtCount.text = LyGameRank.getSelfGoods(NetworkConfig.GAMEID, 3000, 0) + "次";
                 GameKernel.GetDataCenter().SaveCurSelectSkin(currentPanelSkinID);
                 MessageDispatcher.SendMessage(this, "SkinPeopleCrateSystem_SelectPlayerRole", GameKernel.GetDataCenter().SkinData.CurSkinId, 0.0f);
@@ -88,7 +88,7 @@ public class SkinPanel : BaseUIForm {
                 GameKernel.GetDataCenter().SkinData.CurSkinId = currentPanelSkinID;
                 btnFree.SetActive(false);
                 btnNow.SetActive(false);
-                skinItemCol.UpdateSlefInfo();
+                skinItemCol.UpdateSelfInfo();
 
                 GameKernel.GetDataCenter().SaveCurSelectSkin(currentPanelSkinID);
                 MessageDispatcher.SendMessage(this, "SkinPeopleCrateSystem_SelectPlayerRole", GameKernel.GetDataCenter().SkinData.CurSkinId, 0.0f);

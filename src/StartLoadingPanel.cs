@@ -15,7 +15,7 @@ public class StartLoadingPanel : BaseUIForm
     /// closes as the bar reaches 100%.
     /// </summary>
     float loadTime = 1;
-    int times;   //加载进度 %
+    int progress;   //加载进度 %
 
     // Use this for initialization
     void Awake()
@@ -27,10 +27,10 @@ public class StartLoadingPanel : BaseUIForm
     public override void Display()
     {
         base.Display();
-        times = 0;
+        progress = 0;
         // DOTween tweens the int field directly; Update reads it each frame to draw the bar and
         // text.
-        var tween = DOTween.To(() => { return times; }, x => { times = x; },100, loadTime);
+        var tween = DOTween.To(() => { return progress; }, x => { progress = x; },100, loadTime);
        
         MonoSingleton<TimersManager>.Instance.SetTimer(this, loadTime, LoadEnd);
 
@@ -129,8 +129,8 @@ public class StartLoadingPanel : BaseUIForm
 
     void Update()
     {
-        imgProgress.fillAmount = times / 100f;
-        txtProgress.text = "正在加载" + times + "%···";
+        imgProgress.fillAmount = progress / 100f;
+        txtProgress.text = "正在加载" + progress + "%···";
     }
 
     void LoadEnd()

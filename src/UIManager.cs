@@ -164,14 +164,14 @@ public class UIManager : MonoBehaviour
     /// <returns></returns>
     private BaseUIForm LoadFormsToAllUIFormsCache(int uiFormID)
     {
-        BaseUIForm baseUiFormlt;                   //窗体基类容器
-        _dicAllUiForms.TryGetValue(uiFormID, out baseUiFormlt);
-        if (baseUiFormlt == null)
+        BaseUIForm baseUiForm;                   //窗体基类容器
+        _dicAllUiForms.TryGetValue(uiFormID, out baseUiForm);
+        if (baseUiForm == null)
         {
             // A failed load returns null and is not cached, so the next show tries again.
-            baseUiFormlt = LoadUIForm(uiFormID);   //根据指定的ID，加载到“所有窗体”缓存 
+            baseUiForm = LoadUIForm(uiFormID);   //根据指定的ID，加载到“所有窗体”缓存 
         }
-        return baseUiFormlt;
+        return baseUiForm;
     }
 
     /// <summary>
