@@ -31,7 +31,7 @@ public class BrawlModeEndEntityState : EntityState
         }
         // Form 1015 opens on top of the result form only when goods 4000 of "yjcc" is 0 and
         // isComment is true.
-        if (lygame.LyGameRank.getSelfGoods("yjcc", 4000, 0) == 0 && lygame.LyGames.isComment())
+        if (lygame.LyGameRank.getSelfGoods(NetworkConfig.GAMEID, 4000, 0) == 0 && lygame.LyGames.isComment())
         {
             UIManager.Instance.ShowUIForms(1015);
         }

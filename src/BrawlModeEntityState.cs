@@ -44,7 +44,7 @@ public class BrawlModeEntityState : EntityState
         
         Debug.Log("#BrawlModeEntityState#Entering BrawlMode State...");
         RegisterEvents();
-        UIManager.Instance.ShowUIForms(1010);
+        UIManager.Instance.ShowUIForms(UIType.GAMEHUD);
         InitializeSceneNpc();
         StartPlayTimeCountDown();
         MessageDispatcher.SendMessage(

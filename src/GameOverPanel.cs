@@ -38,14 +38,14 @@ public class GameOverPanel : BaseUIForm
         }
         // TryParse leaves score at 0 when the stored value is not a number, so the upload then
         // carries only this round's bonus.
-        try { int.TryParse(LyGameRank.getSelfRankScore("yjcc", "all"), out score); }
+        try { int.TryParse(LyGameRank.getSelfRankScore(NetworkConfig.GAMEID, "all"), out score); }
         catch (Exception e) { score = 0; }
         // Example: a stored value of "120" and a round bonus of 15 upload 135; each results screen
         // adds to the total rather than replacing it.
         score += Singleton<RuntimeData>.Instance.PlayerInGameRankInfo.RankBonusScore;
         // The upload result is only logged; a failed submit is not retried, so that round's bonus
         // is lost from the leaderboard.
-        LyGameRank.submitRankScore("yjcc", score + string.Empty, (int retCode) =>
+        LyGameRank.submitRankScore(NetworkConfig.GAMEID, score + string.Empty, (int retCode) =>
         {
             if (retCode == 0)
             {
@@ -90,7 +90,7 @@ public class GameOverPanel : BaseUIForm
         }
 
         // Read before the list is built because the local player's row needs head_id.
-        gameUserInfo = LyGameRank.getSelfInfo("yjcc");
+        gameUserInfo = LyGameRank.getSelfInfo(NetworkConfig.GAMEID);
 
         // 获取当前玩家的排名集合
         _rankInfos = Singleton<RuntimeData>.Instance.SortedRankInfoList;

@@ -101,11 +101,11 @@ public class GameSceneMachine:SceneMachineBehaviour
             sex = 1,
             head_id = "manHead"
         };
-        LyGameRank.setDefaultUserInfo("yjcc", user_info);
-        LyGameRank.setDefaultGoodsNum("yjcc", 2001, 1);
+        LyGameRank.setDefaultUserInfo(NetworkConfig.GAMEID, user_info);
+        LyGameRank.setDefaultGoodsNum(NetworkConfig.GAMEID, 2001, 1);
         // A non-zero retCode means failure and reruns the whole setup after 60 s; if both updates
         // fail, one retry is scheduled.
-        LyGameRank.updateRankInfo("yjcc", "all", delegate (int retCode)
+        LyGameRank.updateRankInfo(NetworkConfig.GAMEID, "all", delegate (int retCode)
         {
             Debug.Log("UpdateRankInfo retCode: " + retCode);
             if (retCode != 0)

@@ -60,11 +60,11 @@ public class KillGameOverPanel : BaseUIForm
         }
         // Same rule as the results screen: stored score plus the round bonus, clamped to at least
         // 0; unparsable text counts as 0.
-        try { int.TryParse(LyGameRank.getSelfRankScore("yjcc", "all"), out score); }
+        try { int.TryParse(LyGameRank.getSelfRankScore(NetworkConfig.GAMEID, "all"), out score); }
         catch (Exception e) { score = 0; }
         score += Singleton<RuntimeData>.Instance.PlayerInGameRankInfo.RankBonusScore;
         // Fire and forget; the outcome is only logged.
-        LyGameRank.submitRankScore("yjcc", score + string.Empty, (int retCode) =>
+        LyGameRank.submitRankScore(NetworkConfig.GAMEID, score + string.Empty, (int retCode) =>
         {
             if (retCode == 0)
             {
@@ -85,7 +85,7 @@ public class KillGameOverPanel : BaseUIForm
         // 关闭之前界面的界面
         CloseOtherUIForm(UIType.GAMEHUD);
 
-        gameUserInfo = LyGameRank.getSelfInfo("yjcc");
+        gameUserInfo = LyGameRank.getSelfInfo(NetworkConfig.GAMEID);
 
         this._myRankInfos = Singleton<RuntimeData>.Instance.PlayerInGameRankInfo;
         // Assumes the player was killed, so KillerRankInfo is expected to be set before this panel

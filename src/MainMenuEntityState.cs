@@ -22,14 +22,14 @@ public class MainMenuEntityState : StateMachine.EntityState
 		// Each Enter adds this listener and Exit removes it; unpaired, one selection would trigger
 		// several state changes.
 		RegisterEvents();
-		UIManager.Instance.ShowUIForms((int)UIType.MainMenu);
+		UIManager.Instance.ShowUIForms(UIType.MainMenu);
 		InitializePlayer();
 		// The task panel opens only on the first Enter after Initialize; later returns to the main
 		// menu skip it.
 		if (isFirst)
 		{
 			isFirst = false;
-			UIManager.Instance.ShowUIForms((int)UIType.TabTask_Level);
+			UIManager.Instance.ShowUIForms(UIType.TabTask_Level);
 		}
 
 	}

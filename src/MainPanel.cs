@@ -126,7 +126,7 @@ public class MainPanel : BaseUIForm
     {
         txtMaxScore = GetUIObj("Image/txtMaxScore").GetComponent<Text>();
         // Shows the stored leaderboard text as it is, without parsing it.
-        txtMaxScore.text = LyGameRank.getSelfRankScore("yjcc", "all");
+        txtMaxScore.text = LyGameRank.getSelfRankScore(NetworkConfig.GAMEID, "all");
         txtPlayerName = GetUIObj("txtPlayerName").GetComponent<Text>();
         txtPlayerName.text = string.Empty;
     }

@@ -44,20 +44,20 @@ public class PausePanel : BaseUIForm
     private void BtnReplayClick()
     {
         // The restart message is sent before the panels close and loading opens; the loading panel
-        // reads isStartNewGame, so that flag must be set before OpenUIForm(1012).
+        // reads isStartNewGame, so that flag must be set before OpenUIForm(UIType.LOADING).
         MessageDispatcher.SendMessage("BrawlModeEntityState_RestartGameMode",0f);
         CloseUIForm();
-        CloseOtherUIForm(1010);
+        CloseOtherUIForm(UIType.GAMEHUD);
         LoadingPanel.isStartNewGame = true;
-        OpenUIForm(1012);
+        OpenUIForm(UIType.LOADING);
     }
 
     void BtnBackMainPageClick()
     { 
-        // Every form except 1010 is closed before form 1002 is opened.
+        // The HUD and this form are closed before the main menu is opened.
         MessageDispatcher.SendMessage("BrawlModeEntityState_BackToMainMenu",0f);
-        CloseOtherUIForm(1010);
+        CloseOtherUIForm(UIType.GAMEHUD);
         CloseUIForm();
-        OpenUIForm(1002);
+        OpenUIForm(UIType.MAIN);
     }
 }

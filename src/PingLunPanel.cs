@@ -25,10 +25,10 @@ public class PingLunPanel : BaseUIForm
             {
                 Debug.Log("评论完成.");
                 // Unparsable stored text counts as 0, so the upload would be just 50.
-                try { int.TryParse(LyGameRank.getSelfRankScore("yjcc", "all"), out score); }
+                try { int.TryParse(LyGameRank.getSelfRankScore(NetworkConfig.GAMEID, "all"), out score); }
                 catch (Exception e) { score = 0; }
                 score += 50;
-                LyGameRank.submitRankScore("yjcc", score + string.Empty, (int retCode) =>
+                LyGameRank.submitRankScore(NetworkConfig.GAMEID, score + string.Empty, (int retCode) =>
                 {
                     if (retCode == 0)
                     {
@@ -55,7 +55,7 @@ public class PingLunPanel : BaseUIForm
     void Start()
     {
         // Runs once per component instance in Start, not each time the panel is displayed.
-        LyGameRank.setSelfGoods("yjcc", 4000, 1);
+        LyGameRank.setSelfGoods(NetworkConfig.GAMEID, 4000, 1);
     }
 
     public override void Display()

@@ -34,7 +34,7 @@ public class RuntimeData : Singleton<RuntimeData>
     {
         get
         {
-            GameUserInfo info = LyGameRank.getSelfInfo("yjcc");
+            GameUserInfo info = LyGameRank.getSelfInfo(NetworkConfig.GAMEID);
             return info;
         }
     }
