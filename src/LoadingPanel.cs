@@ -39,7 +39,7 @@ public class LoadingPanel : BaseUIForm
         progress = 0;
 
         // Tweens the integer percent from 0 to 100 over loadTime seconds; Update draws it.
-        Tween tween = DOTween.To(() => progress, x => progress = x, 100, loadTime);
+        DOTween.To(() => progress, x => progress = x, 100, loadTime);
 
         // The timer, not the tween, ends loading, so both use loadTime to stay in step.
         MonoSingleton<TimersManager>.Instance.SetTimer(this, loadTime, LoadEnd);

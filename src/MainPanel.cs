@@ -167,7 +167,7 @@ public class MainPanel : BaseUIForm
         this.iPromoteAppData_2 = LyGames.fetchPromotAppData("2");
 
         // 盘房图标
-        string iconPath = LyGames.getWhShareIconPath();
+        LyGames.getWhShareIconPath();
         // 盘房展示的icon路径
 
         if (iPromoteAppData_1 != null)

@@ -27,7 +27,7 @@ public class People1000Context : Context<People1000Entity, PlayerCharacterDefine
         // Pool is capped at 500 instances, since the game keeps about 150 to 300 free sheep at
         // once, and survives scene loads, so it is created once per context.
         GoPool = GameObjectPoolManager.Instance.CreatePool(GoPoolsetting,
-            GameObjectPoolManager.Instance.gameObject, true, $"People1000SheepPool");
+            GameObjectPoolManager.Instance.gameObject, true, "People1000SheepPool");
     }
 
 }

@@ -27,7 +27,7 @@ public class People1003Context : Context<People1003Entity, PlayerCharacterDefine
         // Pool is capped at 300 followers and survives scene loads, so it is created once per
         // context.
         GoPool = GameObjectPoolManager.Instance.CreatePool(GoPoolsetting,
-            GameObjectPoolManager.Instance.gameObject, true, $"People1003SheepPool");
+            GameObjectPoolManager.Instance.gameObject, true, "People1003SheepPool");
     }
 
 }

@@ -143,8 +143,7 @@ public class RankPanel : BaseUIForm {
 
 	private Sprite GetHeadSprite(string path)
 	{
-		Sprite sprite = Resources.Load<Sprite>(path);
-		return sprite;
+		return Resources.Load<Sprite>(path);
 	}
 
 }

@@ -34,8 +34,7 @@ public class RuntimeData : Singleton<RuntimeData>
     {
         get
         {
-            GameUserInfo info = LyGameRank.getSelfInfo(NetworkConfig.GAMEID);
-            return info;
+            return LyGameRank.getSelfInfo(NetworkConfig.GAMEID);
         }
     }
 

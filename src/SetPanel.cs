@@ -142,8 +142,7 @@ public class SetPanel : BaseUIForm {
 
     private Sprite GetHeadSprite(string path)
     {
-        Sprite sprite = Resources.Load<Sprite>(path);
-        return sprite;
+        return Resources.Load<Sprite>(path);
     }
 
 }

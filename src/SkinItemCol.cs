@@ -112,8 +112,7 @@ public class SkinItemCol : MonoBehaviour
     {
         // The sprite comes from the SpriteRenderer on a prefab named "<SkinID>_People" under the
         // icon folder.
-        Sprite sprite = Resources.Load<GameObject>("Prefabs/UI/Icon/" + path + "_People").GetComponent<SpriteRenderer>().sprite;
-        return sprite;
+        return Resources.Load<GameObject>("Prefabs/UI/Icon/" + path + "_People").GetComponent<SpriteRenderer>().sprite;
     }
     
     void Update ()

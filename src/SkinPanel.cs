@@ -134,7 +134,7 @@ public class SkinPanel : BaseUIForm {
         // The bar target is the next multiple of 50 above the score: 260 shows "260/300" and fills
         // 0.867.
         txtScore.text = maxScore + "/" + ((maxScore/50 + 1)*50);
-        imgSld.fillAmount = (float)maxScore / (float)((maxScore/50 + 1) * 50);
+        imgSld.fillAmount = (float)maxScore / ((maxScore/50 + 1) * 50);
         txtCount.text = LyGameRank.getSelfGoods(NetworkConfig.GAMEID, 3000, 0) + "次";
         btnFree.SetActive(false);
         btnNow.SetActive(false);

@@ -27,7 +27,7 @@ public class SkinPeople2004Context : Context<SkinPeople2004Entity, PlayerCharact
         // Pool is capped at two instances and survives scene loads, so it is created once per
         // context.
         GoPool = GameObjectPoolManager.Instance.CreatePool(GoPoolsetting,
-            GameObjectPoolManager.Instance.gameObject, true, $"SKinPeople2004SheepPool");
+            GameObjectPoolManager.Instance.gameObject, true, "SKinPeople2004SheepPool");
     }
 
 }

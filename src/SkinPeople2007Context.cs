@@ -27,7 +27,7 @@ public class SkinPeople2007Context : Context<SkinPeople2007Entity, PlayerCharact
         // Pool is capped at two instances and survives scene loads, so it is created once per
         // context.
         GoPool = GameObjectPoolManager.Instance.CreatePool(GoPoolsetting,
-            GameObjectPoolManager.Instance.gameObject, true, $"SKinPeople2007SheepPool");
+            GameObjectPoolManager.Instance.gameObject, true, "SKinPeople2007SheepPool");
     }
 
 }

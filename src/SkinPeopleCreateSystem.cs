@@ -34,30 +34,30 @@ public class SkinPeopleCreateSystem : LogicSystemEntity
         _AllHeadSheepActorEntities = new Dictionary<int, HeadSheepActorEntity>()
         {
             //1000万的动物都可以随便放了吧，反正在没启动之前被放大无数倍都假装看不见羊
-            {Context<SkinPeople2001Entity,PlayerCharacterDefine,SkinPeople2001Context>.Instance.CharacterId,(HeadSheepActorEntity)Context<SkinPeople2001Entity,PlayerCharacterDefine,
-                SkinPeople2001Context>.Instance.CreateEntity(new Vector3(1000,1000,1000),Vector3.zero) },
-            { Context<SkinPeople2002Entity,PlayerCharacterDefine,SkinPeople2002Context>.Instance.CharacterId,(HeadSheepActorEntity)Context<SkinPeople2002Entity,PlayerCharacterDefine,
-                SkinPeople2002Context>.Instance.CreateEntity(new Vector3(1000,1000,1000),Vector3.zero) },
-            { Context<SkinPeople2003Entity,PlayerCharacterDefine,SkinPeople2003Context>.Instance.CharacterId,(HeadSheepActorEntity)Context<SkinPeople2003Entity,PlayerCharacterDefine,
-                SkinPeople2003Context>.Instance.CreateEntity(new Vector3(1000,1000,1000),Vector3.zero) },
-            { Context<SkinPeople2004Entity,PlayerCharacterDefine,SkinPeople2004Context>.Instance.CharacterId,(HeadSheepActorEntity)Context<SkinPeople2004Entity,PlayerCharacterDefine,
-                SkinPeople2004Context>.Instance.CreateEntity(new Vector3(1000,1000,1000),Vector3.zero) },
-            { Context<SkinPeople2005Entity,PlayerCharacterDefine,SkinPeople2005Context>.Instance.CharacterId,(HeadSheepActorEntity)Context<SkinPeople2005Entity,PlayerCharacterDefine,
-                SkinPeople2005Context>.Instance.CreateEntity(new Vector3(1000,1000,1000),Vector3.zero) },
-            { Context<SkinPeople2006Entity,PlayerCharacterDefine,SkinPeople2006Context>.Instance.CharacterId,(HeadSheepActorEntity)Context<SkinPeople2006Entity,PlayerCharacterDefine,
-                SkinPeople2006Context>.Instance.CreateEntity(new Vector3(1000,1000,1000),Vector3.zero) },
-            { Context<SkinPeople2007Entity,PlayerCharacterDefine,SkinPeople2007Context>.Instance.CharacterId,(HeadSheepActorEntity)Context<SkinPeople2007Entity,PlayerCharacterDefine,
-                SkinPeople2007Context>.Instance.CreateEntity(new Vector3(1000,1000,1000),Vector3.zero) },
-            { Context<SkinPeople2008Entity,PlayerCharacterDefine,SkinPeople2008Context>.Instance.CharacterId,(HeadSheepActorEntity)Context<SkinPeople2008Entity,PlayerCharacterDefine,
-                SkinPeople2008Context>.Instance.CreateEntity(new Vector3(1000,1000,1000),Vector3.zero) },
-            { Context<SkinPeople2009Entity,PlayerCharacterDefine,SkinPeople2009Context>.Instance.CharacterId,(HeadSheepActorEntity)Context<SkinPeople2009Entity,PlayerCharacterDefine,
-                SkinPeople2009Context>.Instance.CreateEntity(new Vector3(1000,1000,1000),Vector3.zero) },
-            { Context<SkinPeople2010Entity,PlayerCharacterDefine,SkinPeople2010Context>.Instance.CharacterId,(HeadSheepActorEntity)Context<SkinPeople2010Entity,PlayerCharacterDefine,
-                SkinPeople2010Context>.Instance.CreateEntity(new Vector3(1000,1000,1000),Vector3.zero) },
-            { Context<SkinPeople2011Entity,PlayerCharacterDefine,SkinPeople2011Context>.Instance.CharacterId,(HeadSheepActorEntity)Context<SkinPeople2011Entity,PlayerCharacterDefine,
-                SkinPeople2011Context>.Instance.CreateEntity(new Vector3(1000,1000,1000),Vector3.zero) },
-            { Context<SkinPeople2012Entity,PlayerCharacterDefine,SkinPeople2012Context>.Instance.CharacterId,(HeadSheepActorEntity)Context<SkinPeople2012Entity,PlayerCharacterDefine,
-                SkinPeople2012Context>.Instance.CreateEntity(new Vector3(1000,1000,1000),Vector3.zero) },
+            {Context<SkinPeople2001Entity,PlayerCharacterDefine,SkinPeople2001Context>.Instance.CharacterId,Context<SkinPeople2001Entity,PlayerCharacterDefine,
+                SkinPeople2001Context>.Instance.CreateEntity(InitVector3,Vector3.zero) },
+            { Context<SkinPeople2002Entity,PlayerCharacterDefine,SkinPeople2002Context>.Instance.CharacterId,Context<SkinPeople2002Entity,PlayerCharacterDefine,
+                SkinPeople2002Context>.Instance.CreateEntity(InitVector3,Vector3.zero) },
+            { Context<SkinPeople2003Entity,PlayerCharacterDefine,SkinPeople2003Context>.Instance.CharacterId,Context<SkinPeople2003Entity,PlayerCharacterDefine,
+                SkinPeople2003Context>.Instance.CreateEntity(InitVector3,Vector3.zero) },
+            { Context<SkinPeople2004Entity,PlayerCharacterDefine,SkinPeople2004Context>.Instance.CharacterId,Context<SkinPeople2004Entity,PlayerCharacterDefine,
+                SkinPeople2004Context>.Instance.CreateEntity(InitVector3,Vector3.zero) },
+            { Context<SkinPeople2005Entity,PlayerCharacterDefine,SkinPeople2005Context>.Instance.CharacterId,Context<SkinPeople2005Entity,PlayerCharacterDefine,
+                SkinPeople2005Context>.Instance.CreateEntity(InitVector3,Vector3.zero) },
+            { Context<SkinPeople2006Entity,PlayerCharacterDefine,SkinPeople2006Context>.Instance.CharacterId,Context<SkinPeople2006Entity,PlayerCharacterDefine,
+                SkinPeople2006Context>.Instance.CreateEntity(InitVector3,Vector3.zero) },
+            { Context<SkinPeople2007Entity,PlayerCharacterDefine,SkinPeople2007Context>.Instance.CharacterId,Context<SkinPeople2007Entity,PlayerCharacterDefine,
+                SkinPeople2007Context>.Instance.CreateEntity(InitVector3,Vector3.zero) },
+            { Context<SkinPeople2008Entity,PlayerCharacterDefine,SkinPeople2008Context>.Instance.CharacterId,Context<SkinPeople2008Entity,PlayerCharacterDefine,
+                SkinPeople2008Context>.Instance.CreateEntity(InitVector3,Vector3.zero) },
+            { Context<SkinPeople2009Entity,PlayerCharacterDefine,SkinPeople2009Context>.Instance.CharacterId,Context<SkinPeople2009Entity,PlayerCharacterDefine,
+                SkinPeople2009Context>.Instance.CreateEntity(InitVector3,Vector3.zero) },
+            { Context<SkinPeople2010Entity,PlayerCharacterDefine,SkinPeople2010Context>.Instance.CharacterId,Context<SkinPeople2010Entity,PlayerCharacterDefine,
+                SkinPeople2010Context>.Instance.CreateEntity(InitVector3,Vector3.zero) },
+            { Context<SkinPeople2011Entity,PlayerCharacterDefine,SkinPeople2011Context>.Instance.CharacterId,Context<SkinPeople2011Entity,PlayerCharacterDefine,
+                SkinPeople2011Context>.Instance.CreateEntity(InitVector3,Vector3.zero) },
+            { Context<SkinPeople2012Entity,PlayerCharacterDefine,SkinPeople2012Context>.Instance.CharacterId,Context<SkinPeople2012Entity,PlayerCharacterDefine,
+                SkinPeople2012Context>.Instance.CreateEntity(InitVector3,Vector3.zero) },
         };
         // The message data must be an int CharacterId matching a key in
         // _AllHeadSheepActorEntities.
@@ -67,14 +67,13 @@ public class SkinPeopleCreateSystem : LogicSystemEntity
 
         // The fusion effect pool is static and survives scene loads, so every instance of this
         // system shares the same EffectGoPool.
-        GameObjectPoolManager setting = GameObjectPoolManager.Instance;
         GameObjectPoolSettings itemPoolSettings = new GameObjectPoolSettings();
         itemPoolSettings.Source = Resources.Load<GameObject>("Prefabs/Effect/fusion");
         itemPoolSettings.InitialSize = 100;
         itemPoolSettings.MaximumSize = 200;
         itemPoolSettings.InitialiseOnStart = true;
         itemPoolSettings.DontDestroyOnLoad = true;
-        EffectGoPool = setting.CreatePool(itemPoolSettings, GameObjectPoolManager.Instance.gameObject, true, "EffectPool");
+        EffectGoPool = GameObjectPoolManager.Instance.CreatePool(itemPoolSettings, GameObjectPoolManager.Instance.gameObject, true, "EffectPool");
     }
 
     /// <summary>
@@ -95,8 +94,7 @@ public class SkinPeopleCreateSystem : LogicSystemEntity
         {
             // Rivals from an earlier round are parked and released before the list is cleared, so
             // StartRoleMove can hand them out again.
-            Singleton<RuntimeData>.Instance.OtherHeadSheepActorEntities[i].transform.position =
-                new Vector3(1000f, 1000f, 1000f);
+            Singleton<RuntimeData>.Instance.OtherHeadSheepActorEntities[i].transform.position = InitVector3;
             Singleton<RuntimeData>.Instance.OtherHeadSheepActorEntities[i].transform.rotation = Quaternion.identity;
             Singleton<RuntimeData>.Instance.OtherHeadSheepActorEntities[i].IsUse = false;
         }
@@ -133,8 +131,7 @@ public class SkinPeopleCreateSystem : LogicSystemEntity
     {
         for (int i = 0; i < Singleton<RuntimeData>.Instance.OtherHeadSheepActorEntities.Count; i++)
         {
-            Singleton<RuntimeData>.Instance.OtherHeadSheepActorEntities[i].transform.position =
-                new Vector3(1000f, 1000f, 1000f);
+            Singleton<RuntimeData>.Instance.OtherHeadSheepActorEntities[i].transform.position = InitVector3;
             Singleton<RuntimeData>.Instance.OtherHeadSheepActorEntities[i].transform.rotation = Quaternion.identity;
             Singleton<RuntimeData>.Instance.OtherHeadSheepActorEntities[i].IsUse = false;
         }

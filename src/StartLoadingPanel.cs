@@ -30,7 +30,7 @@ public class StartLoadingPanel : BaseUIForm
         progress = 0;
         // DOTween tweens the int field directly; Update reads it each frame to draw the bar and
         // text.
-        var tween = DOTween.To(() => { return progress; }, x => { progress = x; },100, loadTime);
+        DOTween.To(() => { return progress; }, x => { progress = x; },100, loadTime);
        
         MonoSingleton<TimersManager>.Instance.SetTimer(this, loadTime, LoadEnd);
 
