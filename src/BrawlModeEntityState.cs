@@ -55,7 +55,7 @@ public class BrawlModeEntityState : EntityState
 
         Singleton<RuntimeData>.Instance.StartSortingRankInfoList();
 
-        // <FIX4.0> 【背景音乐】
+        // 【背景音乐】
         _mainCameraAudio = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<AudioSource>();
         _mainCameraAudio.Play();
 
@@ -178,7 +178,7 @@ public class BrawlModeEntityState : EntityState
         UnRegisterEvents();
         Singleton<RuntimeData>.Instance.EndSortingRankInfoList();
 
-        // <FIX4.0> 【背景音乐】
+        // 【背景音乐】
         _mainCameraAudio.Stop();
     }
 }

@@ -10,7 +10,7 @@ using UnityEngine.UI;
 public class KillGameOverPanel : BaseUIForm
 {
     /// <summary>
-    /// Seconds; not read by any of the code shown here.
+    /// Seconds; nothing reads it.
     /// </summary>
     public float JiShiTime = 3f;
 

@@ -6,7 +6,7 @@ public class People1009Entity : FlockSheepActorEntity
     /// <inheritdoc />
     public override void OnCreateDataInitialize()
     {
-        // Follower kind 1009; no lead shown here spawns it.
+        // Follower kind 1009, spawned only by the 2009 lead.
         SheepType = SheepType.FlockSheep;
         tag = "FlockSheep";
         FlockResId =1009;

@@ -6,7 +6,7 @@ public class People1010Entity : FlockSheepActorEntity
     /// <inheritdoc />
     public override void OnCreateDataInitialize()
     {
-        // Follower kind 1010; no lead shown here spawns it.
+        // Follower kind 1010, spawned only by the 2010 lead.
         SheepType = SheepType.FlockSheep;
         tag = "FlockSheep";
         FlockResId = 1010;

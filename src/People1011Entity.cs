@@ -6,7 +6,7 @@ public class People1011Entity : FlockSheepActorEntity
     /// <inheritdoc />
     public override void OnCreateDataInitialize()
     {
-        // Follower kind 1011; no lead shown here spawns it.
+        // Follower kind 1011, spawned only by the 2011 lead.
         SheepType = SheepType.FlockSheep;
         tag = "FlockSheep";
         FlockResId = 1011;

@@ -102,7 +102,7 @@ public class UIManager : MonoBehaviour
             return;
         }
 
-        //加1步：判断该窗体是否清空"栈集合"里的其他窗体
+        //判断该窗体是否清空"栈集合"里的其他窗体
         if (baseUiForm.CurrentType.IsClearStack)
         {
             // ClearStack hides the forms in the stack and empties it.
@@ -408,7 +408,7 @@ public class UIManager : MonoBehaviour
     /// </summary>
     private void ClearStack()
     {
-        // Returns -1 before Awake has created the collections, so -1 is not a real count.
+        // Nothing to clear before Awake has created the stack, or when it is empty.
         if (_stackCurrentUIForms == null || _stackCurrentUIForms.Count == 0) return;
 
         foreach (var uiForm in _stackCurrentUIForms)
