@@ -45,7 +45,7 @@ public class RuntimeData : Singleton<RuntimeData>
     /// <summary>
     /// 1 maps to true, 2 to false, and any other code picks one at random, half and half.
     /// </summary>
-    private bool SetSexInfo(int sexCode = 0)
+    private bool GetSexInfo(int sexCode = 0)
     {
         if (sexCode == 1)
         {
@@ -215,7 +215,7 @@ public class RuntimeData : Singleton<RuntimeData>
         PlayerInGameRankInfo = new InGameRankInfo()
         {
             PlayerName = PlayerHeadSheepActorEntity.SheepName,
-            Sex = SetSexInfo(LocalUserInfo.sex),
+            Sex = GetSexInfo(LocalUserInfo.sex),
             TeamColor_Hex = PlayerHeadSheepActorEntity.ObjectData.IndicatorColor,
             PlayerEntity = PlayerHeadSheepActorEntity,
             IsLocalPlayer = true,
@@ -228,7 +228,7 @@ public class RuntimeData : Singleton<RuntimeData>
             _rawRankInfoList.Add(new InGameRankInfo()
             {
                 PlayerName = OtherHeadSheepActorEntities[i].SheepName,
-                Sex = SetSexInfo(),
+                Sex = GetSexInfo(),
                 TeamColor_Hex = OtherHeadSheepActorEntities[i].ObjectData.IndicatorColor,
                 PlayerEntity = OtherHeadSheepActorEntities[i],
                 IsLocalPlayer = false,
