@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Rule of DESIGN.md section 8: a leader or follower converts free sheep always and sheep of
+/// The conversion rule: a leader or follower converts free sheep always and sheep of
 /// another flock only when its own flock is larger; never its own flock or recycling sheep; free
 /// sheep convert nothing.
 /// </summary>

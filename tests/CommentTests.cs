@@ -2,7 +2,7 @@ using lygame;
 using Xunit;
 
 /// <summary>
-/// Job 11: the comment prompt after a round, shown once; a comment adds 50 to the best score.
+/// The comment prompt after a round, shown once; a comment adds 50 to the best score.
 /// </summary>
 public class CommentTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 10: the round ends by the player's death (killer, my rank and bonus, the stored score
+/// The round ends by the player's death (killer, my rank and bonus, the stored score
 /// submitted with the last place's negative bonus counted as 0, again, again through a video, back).
 /// </summary>
 public class DeathTests

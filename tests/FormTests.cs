@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 16 and the form modes of UIManager: Normal forms stay under pop-ups, ReverseChange pop-ups
+/// The form modes of UIManager: Normal forms stay under pop-ups, ReverseChange pop-ups
 /// stack (the one below frozen, still shown) and pop back, HideOther hides every other form until
 /// it closes, a form that clears the stack hides the stacked pop-ups, and the mask sits right
 /// behind the top pop-up with the UI camera raised.

@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Job 15: the help panel opens from the main menu and closes.
+/// The help panel opens from the main menu and closes.
 /// </summary>
 public class HelpTests
 {

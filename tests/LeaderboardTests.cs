@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 13: the leaderboard, empty (rank "...", score 0, placeholders) and filled (my rank, top
+/// The leaderboard, empty (rank "...", score 0, placeholders) and filled (my rank, top
 /// three, rows for the rest).
 /// </summary>
 public class LeaderboardTests

@@ -6,8 +6,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 4 (the main menu with its leader, best score, buttons and promoted apps) and 5 (starting a
-/// round through the hint panel and its video).
+/// The main menu (its leader, best score, buttons and promoted apps) and starting a round
+/// through the hint panel and its video.
 /// </summary>
 public class MenuTests
 {

@@ -4,7 +4,7 @@ using lygame;
 using Xunit;
 
 /// <summary>
-/// Job 17: the player name and the skin are kept across restarts (a second start in a fresh
+/// The player name and the skin are kept across restarts (a second start in a fresh
 /// context with the same saved-data file).
 /// </summary>
 public class PersistenceTests

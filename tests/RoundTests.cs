@@ -4,7 +4,7 @@ using UnityEngine.AI;
 using Xunit;
 
 /// <summary>
-/// Jobs 6 (the round), 7 (flocks), 8 (pause) and 9 (round ends by time), and the countdown rule:
+/// The round, flocks, pause and the round ending by time, and the countdown rule:
 /// mm:ss text, the pulse from 10 s and what the end of a round stops; the kill notice stays up 3 s
 /// after the latest kill.
 /// </summary>

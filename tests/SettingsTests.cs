@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 12: the settings panel shows the SDK user, saves the choice to the SDK and the local name.
+/// The settings panel shows the SDK user, saves the choice to the SDK and the local name.
 /// </summary>
 public class SettingsTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 14 (an owned skin is equipped and its leader stands at BirthPoint) and the skin rules: a
+/// An owned skin is equipped and its leader stands at BirthPoint, and the skin rules: a
 /// token per 50 best-score points counted once (SkinPanel.Init), unlocking with a token, with a
 /// rewarded video, and without one.
 /// </summary>

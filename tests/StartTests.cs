@@ -2,7 +2,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Job 1: the start, from the AppStart object to the main menu.
+/// The start, from the AppStart object to the main menu.
 /// </summary>
 public class StartTests
 {

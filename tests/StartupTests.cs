@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 2 (the SDK set-up behind the signature check) and 3 (the entry loading panel).
+/// The SDK set-up behind the signature check, and the entry loading panel.
 /// </summary>
 public class StartupTests
 {

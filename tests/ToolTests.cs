@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 18: key T removes every free sheep, the generator and point-path tools rebuild their lists
+/// Key T removes every free sheep, the generator and point-path tools rebuild their lists
 /// from their children, CameraCtrl.ShakeCamera shakes the camera.
 /// </summary>
 public class ToolTests
